@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Holds no members. It only adds a component.
+/// </summary>
+public class SavingData : MonoBehaviour
+{
+   
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no behaviour. Its Start and Update bodies are empty.
+/// </summary>
+public class envirenmentBetSelection : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}
