@@ -2,14 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
-using DG.Tweening.Core.Enums;
-using DG.Tweening.Plugins;
-using DG.Tweening.Plugins.Core;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Core.PathCore;
-using UnityEngine.Networking;
-using DG.Tweening.Core.Easing;
  
 /// <summary>
 /// Loads level in the background and activates it only when the 9 s fill and the load are both

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Plugins;
 
 /// <summary>
 /// While offline, waits about 10 s, then returns to the menu; once online, hides itself and starts
