@@ -185,6 +185,7 @@ public class GameManager : MonoBehaviour
 
     public void getCoinsOnVid(int no)
     {
+        setScore(no, GamePlayUi.instance.mainCoins);
     }
     void trackUserEnterence()
     {

@@ -220,6 +220,7 @@ public class GamePlayUi : MonoBehaviour
     }
     public void rateUs()
     {
+        rateUsPanel.SetActive(true);
     }
 
     public void rewardedVidPressed()
