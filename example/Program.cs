@@ -82,6 +82,8 @@ public static class Program
         if (canvas != null) Describe(canvas.transform, screen, "");
         if (GameManager.instance != null)
         {
+            if (GameManager.instance.attackGraph != null && GameManager.instance.attackGraph.activeInHierarchy)
+                screen.AppendLine("attack graph fill " + GameManager.instance.graphFillImg.fillAmount.ToString("0.00"));
             screen.AppendLine("rider z " + GameManager.instance.Player.transform.position.z.ToString("0.0")
                 + (GameManager.instance.isPlayerDead ? " (unseated)" : ""));
             GameObject[] enemies = oneSideHurdleSpawner.instance != null && oneSideHurdleSpawner.instance.enemies != null
