@@ -138,7 +138,8 @@ namespace UnityEngine
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
     }
 
-    /// <summary>A real HTTP POST of the form through the runtime's client, which honours http_proxy.</summary>
+    /// <summary>A real HTTP POST of the form through the runtime's client, which honours http_proxy;
+    /// it fails at once while the host has the internet off.</summary>
     public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -153,6 +154,11 @@ namespace UnityEngine
 
         async Task<string> Send(string url, WWWForm form)
         {
+            if (!Application.reachable)
+            {
+                failure = "Cannot resolve destination host";
+                return "";
+            }
             try
             {
                 HttpResponseMessage response = await client.PostAsync(url, new FormUrlEncodedContent(form.fields)).ConfigureAwait(false);
