@@ -47,7 +47,7 @@ namespace UnityEngine
         public static void StartGame(string firstScene)
         {
             foreach (GameObject go in objects.ToArray())
-                if (go.transform.parentTransform == null) DestroyNow(go);
+                if (go.transform.parentTransform == null && !go.destroyed) DestroyNow(go);
             coroutines.Clear();
             invokes.Clear();
             destroys.Clear();
