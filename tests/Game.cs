@@ -13,6 +13,7 @@ public static class Game
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "tests-playerprefs.json"));
         Scenes.Register();
+        EngineHost.RegisterScene("Empty", () => { });
     }
 
     /// <summary>A first start: empty PlayerPrefs, online, the loading scene.</summary>
@@ -20,6 +21,15 @@ public static class Game
     {
         PlayerPrefs.DeleteAll();
         EngineHost.SetInternetReachable(true);
+        Launch();
+    }
+
+    static void Launch()
+    {
+        // Work-around: EngineHost.StartGame fails on the objects of a scene already played (it meets
+        // children of a root it just destroyed), so the old scene goes first by an ordinary load.
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Empty");
+        Wait(0.02f);
         EngineHost.StartGame("Loading");
     }
 
@@ -30,7 +40,23 @@ public static class Game
         Wait(9.5f);
     }
 
+    /// <summary>A saved game: the first start's stored values with these keys changed, then the app launched again to the menu.</summary>
+    public static void ToMenu(params (string key, int value)[] saved)
+    {
+        ToMenu();
+        foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
+        Launch();
+        Wait(9.5f);
+    }
+
     public static void Wait(float seconds) { EngineHost.Run(seconds); }
+
+    /// <summary>Runs frames until done holds (at most the given seconds, then fails).</summary>
+    public static void Until(Func<bool> done, float seconds = 20)
+    {
+        for (float t = 0; t < seconds && !done(); t += 0.02f) Wait(0.02f);
+        Assert.True(done(), "waited " + seconds + " s in vain");
+    }
 
     public static void Click(string objectName, string method, string arg = null)
     {
@@ -41,4 +67,49 @@ public static class Game
     public static bool Shown(string objectName) { return GameObject.Find(objectName) != null; }
 
     public static string Text(string objectName) { return GameObject.Find(objectName).GetComponent<Text>().text; }
+
+    public static float Fill(string objectName) { return GameObject.Find(objectName).GetComponent<Image>().fillAmount; }
+
+    /// <summary>What the game prints while act runs.</summary>
+    public static string Output(Action act)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try { act(); } finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    /// <summary>The tap once the attack graph shows, filled to at least fill; then the lance lands.</summary>
+    public static void Hit(float fill = 0.8f)
+    {
+        Until(() => Shown("AttackGraph") && Fill("GraphFill") >= fill);
+        Click("Player", "OneSideAttack");
+        Wait(0.5f);
+    }
+
+    /// <summary>Level 1 from the menu: the run, and a tap at each of the two tutorial pauses.</summary>
+    public static void PlayTutorial()
+    {
+        Click("Canvas", "tapToPlay");
+        for (int i = 0; i < 2; i++)
+        {
+            Until(() => Shown("TapToHit"));
+            Click("Player", "OneSideAttack");
+            Wait(0.5f);
+        }
+    }
+
+    /// <summary>From the menu: sign in, take the login bonus, stake on the bet button, matchmaking, the duel's 2-1-GO.</summary>
+    public static void ToDuel(string bet = "Bet3")
+    {
+        Click("Canvas", "multiPlayer");
+        Click("Canvas", "agreePermission");
+        Wait(2f);
+        Click("BetPanel", "Accept");
+        Wait(3f);
+        Click("BetPanel", "betButtonPressed", bet);
+        Until(() => Shown("BetUI"));
+        Wait(3.1f);
+    }
 }
