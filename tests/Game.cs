@@ -45,6 +45,12 @@ public static class Game
     {
         ToMenu();
         foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
+        Relaunch();
+    }
+
+    /// <summary>The app launched again with what is stored, to the menu.</summary>
+    public static void Relaunch()
+    {
         Launch();
         Wait(9.5f);
     }
@@ -100,7 +106,7 @@ public static class Game
         }
     }
 
-    /// <summary>From the menu: sign in, take the login bonus, stake on the bet button, matchmaking, the duel's 2-1-GO.</summary>
+    /// <summary>From the menu: sign in, take the login bonus, stake on the bet button, matchmaking, to the duel's scene.</summary>
     public static void ToDuel(string bet = "Bet3")
     {
         Click("Canvas", "multiPlayer");
@@ -110,6 +116,5 @@ public static class Game
         Wait(3f);
         Click("BetPanel", "betButtonPressed", bet);
         Until(() => Shown("BetUI"));
-        Wait(3.1f);
     }
 }
