@@ -116,5 +116,6 @@ public static class Game
         Wait(3f);
         Click("BetPanel", "betButtonPressed", bet);
         Until(() => Shown("BetUI"));
+        Wait(0.1f);
     }
 }
