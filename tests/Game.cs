@@ -13,7 +13,6 @@ public static class Game
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "tests-playerprefs.json"));
         Scenes.Register();
-        EngineHost.RegisterScene("Empty", () => { });
     }
 
     /// <summary>A first start: empty PlayerPrefs, online, the loading scene.</summary>
@@ -21,15 +20,6 @@ public static class Game
     {
         PlayerPrefs.DeleteAll();
         EngineHost.SetInternetReachable(true);
-        Launch();
-    }
-
-    static void Launch()
-    {
-        // Work-around: EngineHost.StartGame fails on the objects of a scene already played (it meets
-        // children of a root it just destroyed), so the old scene goes first by an ordinary load.
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Empty");
-        Wait(0.02f);
         EngineHost.StartGame("Loading");
     }
 
@@ -51,7 +41,7 @@ public static class Game
     /// <summary>The app launched again with what is stored, to the menu.</summary>
     public static void Relaunch()
     {
-        Launch();
+        EngineHost.StartGame("Loading");
         Wait(9.5f);
     }
 
