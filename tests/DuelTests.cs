@@ -19,13 +19,6 @@ public class DuelTests
         return client.PostAsync("http://games.example/game/mounthit/" + page, new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result;
     }
 
-    /// <summary>A round the player wins: a tap at the attack graph of this round's rider (not the one just unseated).</summary>
-    static void WinRound()
-    {
-        Game.Until(() => Gm.RoundNo == Gm.userScore + Gm.opponentScore + 1 && !Game.Shown("NextTurn") && !Game.Shown("ResumeText") && Gm.betCurrentNpc != null);
-        Game.Hit();
-    }
-
     /// <summary>A round the opponent wins: no tap until his lance lands.</summary>
     static void LoseRound()
     {
@@ -147,7 +140,7 @@ public class DuelTests
         Assert.Null(Gm.betCurrentNpc);
         Game.Wait(1.1f);
         Assert.NotNull(Gm.betCurrentNpc);
-        WinRound();
+        Game.WinRound();
         Assert.Equal("1", Game.Text("UserScore"));
         Assert.True(Game.Shown("PerfectText"));
         Game.Wait(0.6f);
@@ -169,7 +162,7 @@ public class DuelTests
     {
         Game.ToMenu();
         Game.ToDuel();
-        string output = Game.Output(() => { WinRound(); WinRound(); WinRound(); Game.Until(() => Game.Shown("GameEnd")); });
+        string output = Game.Output(() => { Game.WinRound(); Game.WinRound(); Game.WinRound(); Game.Until(() => Game.Shown("GameEnd")); });
         Assert.Contains("[SabloSdk] event 3VS3_Won", output);
         Assert.True(Game.Shown("UserWinner"));
         Assert.Equal(1, Data.gamesWon);
@@ -186,7 +179,7 @@ public class DuelTests
     {
         Game.ToMenu();
         Game.ToDuel();
-        WinRound(); WinRound(); WinRound();
+        Game.WinRound(); Game.WinRound(); Game.WinRound();
         Game.Until(() => Game.Shown("GameEnd"));
         Game.Wait(2.1f);
         Game.Click("GameEnd", "Rematch");
@@ -199,7 +192,7 @@ public class DuelTests
         Assert.True(Game.Shown("BetHud"));
         Assert.Equal("0", Game.Text("UserScore"));
         Assert.Equal("1", Game.Text("Round"));
-        WinRound();
+        Game.WinRound();
         Assert.Equal("1", Game.Text("UserScore"));
         Game.Click("BetUI", "goToBetScene");
         Game.Wait(0.1f);

@@ -84,6 +84,14 @@ public static class Game
         Wait(0.5f);
     }
 
+    /// <summary>A duel round the player wins: a tap at the attack graph of this round's rider (not the one just unseated).</summary>
+    public static void WinRound()
+    {
+        GameManager gm = GameManager.instance;
+        Until(() => gm.RoundNo == gm.userScore + gm.opponentScore + 1 && !Shown("NextTurn") && !Shown("ResumeText") && gm.betCurrentNpc != null);
+        Hit();
+    }
+
     /// <summary>Level 1 from the menu: the run, and a tap at each of the two tutorial pauses.</summary>
     public static void PlayTutorial()
     {

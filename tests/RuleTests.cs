@@ -146,7 +146,7 @@ public class RuleTests
     {
         Game.ToMenu(("currentRating", 40), ("isLast", 1), ("currentWinStreak", 2), ("bestWinStreak", 2));
         Game.ToDuel();
-        for (int i = 0; i < 3; i++) DuelTestsWin();
+        for (int i = 0; i < 3; i++) Game.WinRound();
         Game.Until(() => Game.Shown("GameEnd"));
         // 40 + 3 hits of 5 = 55 passes 50: rank 2, 5 carried, the next threshold 50 + 125 + 50 / 4.
         Assert.Equal(2, Data.rankNo);
@@ -165,18 +165,12 @@ public class RuleTests
         Assert.Equal(2, Data.totalGames);
     }
 
-    static void DuelTestsWin()
-    {
-        Game.Until(() => Gm.RoundNo == Gm.userScore + Gm.opponentScore + 1 && !Game.Shown("NextTurn") && !Game.Shown("ResumeText") && Gm.betCurrentNpc != null);
-        Game.Hit();
-    }
-
     [Fact]
     public void LifeBarsLoseAFifthWithFiveLives()
     {
         Game.ToMenu();
         Game.ToDuel("Bet5");
-        DuelTestsWin();
+        Game.WinRound();
         Game.Wait(1f);
         Assert.Equal(0.8f, Game.Fill("OpponentLife"), 3);
         Game.Until(() => Gm.opponentScore == 1);
