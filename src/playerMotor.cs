@@ -234,7 +234,7 @@ public class playerMotor : MonoBehaviour
 
     void attack_RightPlay()
     {
-        if (DataManager.instance.getLevelNo == 1)
+        if (DataManager.instance.getLevelNo == 1 || DataManager.instance.getLevelNo == 2)
         {
             tutCheck();
         }

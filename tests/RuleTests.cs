@@ -77,6 +77,23 @@ public class RuleTests
     }
 
     [Fact]
+    public void TutorialStopLeftOnLevelOneComesOnLevelTwoAndATapEndsIt()
+    {
+        // Level 1 finished with the second stop's tap early (state 2), so level 2 meets that stop.
+        Game.ToMenu(("levelNo", 2), ("GraphTut", 2));
+        Game.Click("Canvas", "tapToPlay");
+        Game.Until(() => Game.Shown("TapToHit"));
+        Assert.Equal(0, Time.timeScale);
+        float z = Gm.Player.transform.position.z;
+        Game.Click("Player", "OneSideAttack");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Game.Shown("TapToHit"));
+        Game.Wait(0.5f);
+        Assert.True(Gm.Player.transform.position.z > z, "the rider stands still");
+        Assert.Equal(4, Data.getGraphTut);
+    }
+
+    [Fact]
     public void PerfectStreakResetsOnALesserHitAndTheLastEnemyNeverStartsFever()
     {
         // Level 3 with 5 enemies: perfect, good, perfect, perfect, perfect (the last enemy).
