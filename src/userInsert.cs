@@ -8,7 +8,7 @@ using System;
 /// </summary>
 public class userInsert : MonoBehaviour {
 
-    private string url = "http://games.example/game/mounthit/userInsert.php";
+    private string url = "https://games.example/game/mounthit/userInsert.php";
 
     public string inputUsername;
     public string fbId;

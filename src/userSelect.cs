@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public class userSelect : MonoBehaviour {
 
-    private string url = "http://games.example/game/mounthit/userSelect.php";
+    private string url = "https://games.example/game/mounthit/userSelect.php";
 
     public string[] userData;
 

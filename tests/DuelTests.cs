@@ -1,7 +1,6 @@
 // Jobs 16-25: multiplayer from the menu's button to the duel's end, as a signed-in player.
 using System;
 using System.Collections.Generic;
-using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
@@ -10,13 +9,14 @@ public class DuelTests
     static DataManager Data => DataManager.instance;
     static GameManager Gm => GameManager.instance;
 
-    /// <summary>A POST to the score server (through the http_proxy the tests run with).</summary>
+    /// <summary>A POST to the score server, as the game's requests go.</summary>
     static string Post(string page, params (string, string)[] form)
     {
-        var fields = new List<KeyValuePair<string, string>>();
-        foreach (var (k, v) in form) fields.Add(new KeyValuePair<string, string>(k, v));
-        using HttpClient client = new HttpClient();
-        return client.PostAsync("http://games.example/game/mounthit/" + page, new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result;
+        WWWForm fields = new WWWForm();
+        foreach (var (k, v) in form) fields.AddField(k, v);
+        WWW request = new WWW("https://games.example/game/mounthit/" + page, fields);
+        while (!request.isDone) System.Threading.Thread.Sleep(10);
+        return request.text;
     }
 
     /// <summary>A round the opponent wins: no tap until his lance lands.</summary>

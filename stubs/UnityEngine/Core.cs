@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Text.Json;
 using System.Threading.Tasks;
 
@@ -138,11 +139,27 @@ namespace UnityEngine
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
     }
 
-    /// <summary>A real HTTP POST of the form through the runtime's client, which honours http_proxy;
-    /// it fails at once while the host has the internet off.</summary>
+    /// <summary>A real HTTP POST of the form through the runtime's client; it fails at once while the
+    /// host has the internet off. CONNECT_TO (host:port:host2:port2, as curl's --connect-to) sends the
+    /// connections for host:port to host2:port2, the certificate still checked for host.</summary>
     public class WWW : CustomYieldInstruction
     {
-        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        static readonly HttpClient client = new HttpClient(Handler()) { Timeout = TimeSpan.FromSeconds(10) };
+
+        static SocketsHttpHandler Handler()
+        {
+            SocketsHttpHandler handler = new SocketsHttpHandler();
+            string[] to = (Environment.GetEnvironmentVariable("CONNECT_TO") ?? "").Split(':');
+            if (to.Length != 4) return handler;
+            handler.ConnectCallback = async (context, token) =>
+            {
+                bool routed = context.DnsEndPoint.Host == to[0] && context.DnsEndPoint.Port.ToString() == to[1];
+                Socket socket = new Socket(SocketType.Stream, ProtocolType.Tcp) { NoDelay = true };
+                await socket.ConnectAsync(routed ? to[2] : context.DnsEndPoint.Host, routed ? int.Parse(to[3]) : context.DnsEndPoint.Port, token).ConfigureAwait(false);
+                return new NetworkStream(socket, true);
+            };
+            return handler;
+        }
         readonly Task<string> request;
         string failure;
 
