@@ -124,7 +124,7 @@ public class EnemyMotorTwoSided : MonoBehaviour
         // This runs on every physics step while in range, so the attack trigger is set again each
         // step rather than once.
         float camDistance = Vector3.Distance(transform.position, mainCam.transform.position);
-        if(camDistance < distToAttack){
+        if(camDistance < distToAttack && !isEnemyDead){
             Attack();
         }
     }
