@@ -193,7 +193,8 @@ public class FB_Inic : MonoBehaviour
         WriteTextureToPlayerPrefs(result.Texture);
 
         fbTexture = result.Texture;
-        profilePic.sprite = Sprite.Create(result.Texture, new Rect(0, 0, 100, 100), new Vector2(0, 0), 100.0f);
+        if (profilePic != null)
+            profilePic.sprite = Sprite.Create(result.Texture, new Rect(0, 0, 100, 100), new Vector2(0, 0), 100.0f);
     }
 
     private void graphCallback(IGraphResult result)

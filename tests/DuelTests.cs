@@ -52,8 +52,7 @@ public class DuelTests
     {
         Game.ToMenu();
         Game.Click("Canvas", "multiPlayer");
-        Game.Click("Canvas", "agreePermission");
-        Game.Wait(1.4f);
+        Assert.DoesNotContain("Exception", Game.Output(() => { Game.Click("Canvas", "agreePermission"); Game.Wait(1.4f); }));
         Assert.False(Game.Shown("LoginBonus"));
         Game.Wait(0.2f);
         Game.Click("BetPanel", "Accept");
