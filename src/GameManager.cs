@@ -483,9 +483,9 @@ public class GameManager : MonoBehaviour
         // rankInc is added in checkRating before the totals are updated. The order has no effect
         // on rating, because rating uses only rankInc.
         checkRating();
-        // The win streak grows only when the previous game was also won. The first win after a
-        // loss leaves currentWinStreak unchanged, and isLastGameWon is then set to 1.
-        if (DataManager.instance.isLastGameWon == 1)
+        // The win streak grows on every win: after a win it goes on, and after a loss (which set it
+        // to 0) the first win starts it at 1. isLastGameWon is then set to 1.
+        if (DataManager.instance.isLastGameWon == 1 || DataManager.instance.currentWinStreak == 0)
         {
             DataManager.instance.currentWinStreak++;
             if (DataManager.instance.currentWinStreak > DataManager.instance.bestWinStreak)

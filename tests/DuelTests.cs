@@ -169,6 +169,7 @@ public class DuelTests
         Assert.Equal(100, Data.totalWinCoins);
         Assert.Equal(15, Data.currentRating);
         Assert.Equal(1, Data.isLastGameWon);
+        Assert.Equal(1, Data.currentWinStreak);
         Game.Wait(2.1f);
         Assert.Equal(600, Data.Coins);
     }
