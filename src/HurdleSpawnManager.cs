@@ -139,9 +139,8 @@ public class HurdleSpawnManager : MonoBehaviour
     {
         if (GameManager.instance.enemiesCount <= lvlMnager.instance.MaxEnenmies)
         {
-            // Random.Range(0, 1) with ints always returns 0, so this path always takes the left
-            // branch.
-            count = Mathf.FloorToInt(Random.Range(0, 1));
+            // As in Start, the int overload excludes its upper bound, so this yields 0 or 1.
+            count = Mathf.FloorToInt(Random.Range(0, 2));
 
             if (count == 1)
             {
