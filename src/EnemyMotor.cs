@@ -41,10 +41,11 @@ public class EnemyMotor : MonoBehaviour {
         eAnimator = humanCharacter.GetComponent<Animator>();
         horseAnim = GetComponent<Animator>();
 
-        // Fixed x and y are captured here; EnemyMove restores them every step so only z changes.
-        positionVector = transform.position;
-
         transform.position = new Vector3(xPos, transform.position.y, transform.position.z);
+
+        // Fixed x (the xPos lane) and y are captured here; EnemyMove restores them every step so
+        // only z changes.
+        positionVector = transform.position;
 
         // Order matters: horseAnimSpeed reads the Speed that NpcSpeed sets.
         NpcSpeed();

@@ -34,11 +34,11 @@ public class EnemyMotorTwoSided : MonoBehaviour
         player = GameManager.instance.Player;
         eAnimator = transform.GetChild(0).GetComponent<Animator>();
         horseAnim = GetComponent<Animator>();
-        // EnemyMove writes this vector back every step with only z refreshed, so x and y stay at
-        // the values captured here.
-        positionVector = transform.position;
         enemyCheck();
         transform.position = new Vector3(xPos, transform.position.y, transform.position.z);
+        // EnemyMove writes this vector back every step with only z refreshed, so x (the xPos lane)
+        // and y stay at the values captured here.
+        positionVector = transform.position;
         // Order matters: Speed is fixed at 50 before the table lookup, which gives horseAnimMul
         // 1.8; the next lines then replace attackMul and distToAttack.
         Speed = 50;

@@ -25,10 +25,9 @@ public class boarRun : MonoBehaviour
         mainCam = Camera.main.gameObject;
         player = GameManager.instance.Player;
         horseAnim = GetComponent<Animator>();
-        // EnemyMove restores this x and y every step, keeping only the new z.
-        positionVector = transform.position;
-
         transform.position = new Vector3(xPos, transform.position.y, transform.position.z);
+        // EnemyMove restores this x (the xPos lane) and y every step, keeping only the new z.
+        positionVector = transform.position;
         // Replaces the inspector Speed with the stored NPC speed.
         NpcSpeed();
     }

@@ -24,11 +24,13 @@ public class RunTests
     public void RunMovesRiderSpawnsEnemiesRecyclesTrackAndFollowsDistance()
     {
         Game.ToMenu(("levelNo", 3), ("GraphTut", 4));
+        oneSideHurdleSpawner.instance.rightEnemies.GetComponent<EnemyMotor>().xPos = 1;
         float start = RiderZ;
         Game.Click("Canvas", "tapToPlay");
         Game.Wait(2.5f);
         Assert.InRange(RiderZ - start, 70, 80);
         GameObject[] enemies = oneSideHurdleSpawner.instance.enemies;
+        Assert.Equal(1, enemies[0].transform.position.x);
         Assert.Equal(200, enemies[1].transform.position.z - enemies[0].transform.position.z, 1);
         Assert.Equal(200, enemies[2].transform.position.z - enemies[1].transform.position.z, 1);
         float distance = Gm.playerCharacter.transform.position.z - Gm.playerPosZ;
