@@ -345,7 +345,7 @@ public static class Scenes
         sky.skyBoxMaterials = new[] { new Material("Sky1"), new Material("Sky2"), new Material("Sky3"), new Material("Sky4") };
     }
 
-    /// <summary>Coin sprites that fly from the run to the coin counter.</summary>
+    /// <summary>Coin sprites that fly from the run to the coin counter: eleven, since end fires after more than ten land.</summary>
     static GameObject CoinsFlight(string name, Transform canvas, Text counter, GameManager gm)
     {
         GameObject flight = Ui(name, canvas, false);
@@ -353,7 +353,7 @@ public static class Scenes
         GameObject target = Ui("CoinTarget", counter.transform);
         target.transform.position = new Vector3(300, 600, 0);
         SpriteRenderer targetSprite = target.AddComponent<SpriteRenderer>();
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < 11; i++)
         {
             GameObject coin = Ui("Coin" + i, flight.transform);
             coin.AddComponent<SpriteRenderer>();

@@ -94,9 +94,8 @@ public class coinsMove : MonoBehaviour
 
     void destroy()
     {
-        // OnUpdate runs every tween frame, so count grows per frame and per coin, and endcoins is
-        // queued many times.
-        coindestination.transform.DOScale(new Vector3(0.25f, 0.25f, 0.25f), 0.1f).SetEase(Ease.Linear).OnUpdate(() =>
+        // Once the pulse ends, this coin counts once and queues one endcoins check.
+        coindestination.transform.DOScale(new Vector3(0.25f, 0.25f, 0.25f), 0.1f).SetEase(Ease.Linear).OnComplete(() =>
         {
             transform.position = position.position;
             count++;
@@ -113,7 +112,7 @@ public class coinsMove : MonoBehaviour
 
     void endcoins()
     {
-        // end fires only after the shared count exceeds 10, then the count resets for the next
+        // end fires only after more than 10 coins have landed, then the count resets for the next
         // batch.
         if (count > 10)
         {
