@@ -82,9 +82,11 @@ public static class Scenes
         ui.tapToHit = Label("TapToHit", hud, "TAP TO HIT");
         ui.tapToHit.gameObject.SetActive(false);
         ui.feverText = Label("FeverText", hud, "FEVER");
+        ui.feverText.color = new Color(1, 0.5f, 0);
         ui.feverText.gameObject.AddComponent<feverColorTransition>();
         ui.feverText.gameObject.SetActive(false);
         ui.feverBlink = Picture("FeverBlink", hud).gameObject;
+        ui.feverBlink.GetComponent<Image>().color = new Color(1, 0.9f, 0.2f);
         ui.feverBlink.AddComponent<feverColorTransitionImg>();
         ui.feverBlink.SetActive(false);
         ui.resumeText = Label("ResumeText", hud);

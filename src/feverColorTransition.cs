@@ -11,10 +11,10 @@ public class feverColorTransition : MonoBehaviour
     Color orange;
     public float animTime = 0.1f;
     // Start is called before the first frame update
-    void OnEnable()
+    void Awake()
     {
         text = GetComponent<Text>();
-        // The editor colour is read on each enable and used as the lerp end.
+        // The editor colour is read once, before any loop has changed it, and used as the lerp end.
         orange = text.color;
     }
 
@@ -28,7 +28,7 @@ public class feverColorTransition : MonoBehaviour
         }
         else if(transition >= 1 && transition < 2)
         {
-            colorChangeToWhite(transition);
+            colorChangeToWhite(transition - 1);
             transition += Time.deltaTime * 1/animTime;
         }else if( transition >= 2)
         {

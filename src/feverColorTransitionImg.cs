@@ -11,10 +11,11 @@ public class feverColorTransitionImg : MonoBehaviour
     Color transitionColor;
     public float animTime = 0.1f;
     // Start is called before the first frame update
-    void OnEnable()
+    void Awake()
     {
         img = GetComponent<Image>();
-        // The colour set in the editor is read once per enable and used as the lerp end.
+        // The colour set in the editor is read once, before any loop has changed it, and used as
+        // the lerp end.
         transitionColor = img.color;
     }
 
@@ -28,7 +29,7 @@ public class feverColorTransitionImg : MonoBehaviour
         }
         else if(transition >= 1 && transition < 2)
         {
-            colorChangeToWhite(transition);
+            colorChangeToWhite(transition - 1);
             transition += Time.deltaTime * 1/animTime;
         }else if( transition >= 2)
         {

@@ -64,10 +64,20 @@ public class RunTests
         Assert.Equal(3, Data.getGraphTut);
     }
 
+    /// <summary>The graphic's colour on each frame of one loop of the fever blink.</summary>
+    static Color[] ColorLoop(UnityEngine.UI.Graphic graphic)
+    {
+        Color[] colors = new Color[12];
+        for (int i = 0; i < colors.Length; i++) { Game.Wait(0.02f); colors[i] = graphic.color; }
+        return colors;
+    }
+
     [Fact]
     public void ThreePerfectHitsStartFeverWithThreeFeverRiders()
     {
-        Game.ToMenu(("levelNo", 2), ("GraphTut", 4));
+        Game.ToMenu(("levelNo", 2), ("GraphTut", 4), ("MaxEnenmies", 6));
+        var blinks = new UnityEngine.UI.Graphic[] { GamePlayUi.instance.feverText, GamePlayUi.instance.feverBlink.GetComponent<UnityEngine.UI.Image>() };
+        Color[] editorColors = System.Array.ConvertAll(blinks, b => b.color);
         Game.Click("Canvas", "tapToPlay");
         Game.Hit();
         Game.Hit();
@@ -81,6 +91,15 @@ public class RunTests
         Assert.Equal(30, Gm.Player.GetComponent<playerMotor>().Speed);
         Assert.Equal("6", Game.Text("Score"));
         Assert.Equal(3, Gm.deadNpcCount);
+        // A second fever: text and blink fade from white to their editor colours and back.
+        for (int i = 0; i < 3; i++) Game.Hit();
+        Assert.True(Gm.isFever);
+        for (int b = 0; b < blinks.Length; b++)
+        {
+            Color[] loop = ColorLoop(blinks[b]);
+            Assert.InRange(System.Array.FindAll(loop, c => c.Equals(Color.white)).Length, 1, 2);
+            Assert.Contains(loop, c => System.Math.Abs(c.g - editorColors[b].g) < 0.01f && System.Math.Abs(c.b - editorColors[b].b) < 0.01f);
+        }
     }
 
     [Fact]
