@@ -33,6 +33,9 @@ public class moveImg : MonoBehaviour {
     {
         dataflag = false;
         transition = 0;
+        transition2 = 0;
+        flag = false;
+        flag1 = false;
     }
     // Use this for initialization
     void Start () {
@@ -69,8 +72,8 @@ public class moveImg : MonoBehaviour {
             {
                 transform.position = strtPos.position;
                 selectGuest(num1);
-                // Flag makes the selection and the match-found step run once per component
-                // lifetime; OnEnable does not reset it.
+                // Flag makes the selection and the match-found step run once per enable; OnEnable
+                // resets it.
                 flag1 = true;
                 fbUserDataUI.instance.afterMatchingDone();
             }
