@@ -26,10 +26,14 @@ public class GameComplete : MonoBehaviour {
 	public GameObject oppoWinnerObj;
 	Vector3 userStrtPos;
 	Vector3 oppoStrtPos;
+	bool rematchPressed;
 
 	void OnEnable () {
 		totalCoinsObj.SetActive (true);
 		totalCoinsTxt = totalCoinsObj.transform.GetChild (0).GetComponent<Text> ();
+		// OnDisable hid the pot text when this screen last closed.
+		totalCoinsTxt.gameObject.SetActive (true);
+		rematchPressed = false;
 		ownCoinsTxtFromInfo.text = DataManager.instance.Coins.ToString ();
 		// Pot shown is twice the stake, matching the two stakes taken at match start.
 		int value = DataManager.instance.currentBetCoins * 2;
@@ -101,10 +105,12 @@ public class GameComplete : MonoBehaviour {
 
 	/// <summary>
 	/// Rematch needs the timer under 15 s and a balance of at least one stake; the stake is then
-	/// taken off straight away.
+	/// taken off straight away. Later presses on this screen do nothing.
 	/// </summary>
 	public void Rematch() {
 
+		if (rematchPressed)
+			return;
 		if (GameManager.instance.rematchTimer < 15) {
 
 			if(DataManager.instance.Coins < DataManager.instance.currentBetCoins){
@@ -112,6 +118,7 @@ public class GameComplete : MonoBehaviour {
                 fbUserDataUI.instance.coinsNotAvailble();
 				return;
 			}
+			rematchPressed = true;
 			// Next match starts 1.5 s after the player picture is back, 2.5 s after the press.
 			userPic.transform.DOMove (userStrtPos, 1f).SetEase (Ease.Linear).OnComplete (()=>{
 				StartCoroutine(strtMatchAfterRematchPressed(1.5f));
@@ -157,11 +164,13 @@ public class GameComplete : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Tweens the real balance by value over 1 s; negative value subtracts.
+	/// Tweens the real balance by value over 1 s; negative value subtracts. Each step adds only its
+	/// own change, so the winnings and a rematch's stake tweening at once both count.
 	/// </summary>
 	void setScoreAdd(int value, Text txt) {
 
-		var tween = DOTween.To(()=> DataManager.instance.Coins, st => DataManager.instance.Coins = st, DataManager.instance.Coins + value, 1f)
+		int added = 0;
+		var tween = DOTween.To(()=> added, st => { DataManager.instance.Coins += st - added; added = st; }, value, 1f)
 			.SetEase(Ease.Linear)
 			.OnUpdate(()=>{
 				txt.text = DataManager.instance.Coins.ToString();

@@ -181,7 +181,9 @@ public class DuelTests
         Game.ToDuel();
         Game.WinRound(); Game.WinRound(); Game.WinRound();
         Game.Until(() => Game.Shown("GameEnd"));
-        Game.Wait(2.1f);
+        // Pressed twice while the pot of 200 is still counting in: the stake of 100 is taken once.
+        Game.Wait(1.5f);
+        Game.Click("GameEnd", "Rematch");
         Game.Click("GameEnd", "Rematch");
         Game.Wait(1.1f);
         Assert.Equal(500, Data.Coins);
@@ -194,6 +196,9 @@ public class DuelTests
         Assert.Equal("1", Game.Text("Round"));
         Game.WinRound();
         Assert.Equal("1", Game.Text("UserScore"));
+        Game.WinRound(); Game.WinRound();
+        Game.Until(() => Game.Shown("GameEnd"));
+        Assert.Equal("200", Game.Text("PotText"));
         Game.Click("BetUI", "goToBetScene");
         Game.Wait(0.1f);
         Assert.Equal(0, Data.isBetScene);
