@@ -20,7 +20,7 @@ public class Follow_Camera : MonoBehaviour {
 
         if (transition < 1)
         {
-            transform.Translate(-transform.forward * Time.deltaTime* 10);
+            transform.Translate(-Vector3.forward * Time.deltaTime* 10);
        
             // At 2 seconds the value reaches 1, giving a total pullback of about 20 units.
             transition += Time.deltaTime * 1 / animationDuration;
