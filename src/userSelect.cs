@@ -22,6 +22,8 @@ public class userSelect : MonoBehaviour {
 
     public Image showImg;
 
+    bool isLoading;
+
     void OnEnable()
     {
     }
@@ -35,8 +37,10 @@ public class userSelect : MonoBehaviour {
         form.AddField("addFb", "fbProfile");
         form.AddField("addId", no1.ToString());
 
+        isLoading = true;
         WWW userData = new WWW(url, form);
         yield return userData;
+        isLoading = false;
         string data = userData.text;
         // The reply is read as name;picture pairs; a trailing unpaired part is skipped by the
         // length - 1 bound.
@@ -67,8 +71,9 @@ public class userSelect : MonoBehaviour {
 
     public void getData()
     {
-        // Runs at most once per session: any opponents already loaded block a refetch.
-        if (FB_Inic.instance.fbOpponetsNames.Count != 0)
+        // Runs at most once per session: any opponents already loaded, or a fetch still waiting for
+        // its reply, block a refetch.
+        if (FB_Inic.instance.fbOpponetsNames.Count != 0 || isLoading)
             return;
 
         StartCoroutine(onDataReceived());
