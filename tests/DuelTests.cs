@@ -1,4 +1,4 @@
-// Jobs 16-25: multiplayer from the menu's button to the duel's end, as a signed-in player.
+// Multiplayer from the menu's button to the duel's end, as a signed-in player.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 12-15 and 26-30: the menu's panels and what the scenes do alongside.
+// The menu's panels and what the scenes do alongside.
 using System;
 using UnityEngine;
 using Xunit;

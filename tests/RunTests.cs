@@ -1,4 +1,4 @@
-// Jobs 2-11: the menu and a level's run, as a player plays them.
+// The menu and a level's run, as a player plays them.
 using UnityEngine;
 using Xunit;
 
