@@ -170,7 +170,7 @@ public class GameComplete : MonoBehaviour {
 	void setScoreAdd(int value, Text txt) {
 
 		int added = 0;
-		var tween = DOTween.To(()=> added, st => { DataManager.instance.Coins += st - added; added = st; }, value, 1f)
+		DOTween.To(()=> added, st => { DataManager.instance.Coins += st - added; added = st; }, value, 1f)
 			.SetEase(Ease.Linear)
 			.OnUpdate(()=>{
 				txt.text = DataManager.instance.Coins.ToString();
@@ -183,7 +183,7 @@ public class GameComplete : MonoBehaviour {
 	void setTotalCoins(int value, Text txt) {
 
 		int val = value;
-		var tween = DOTween.To(()=> val, st => val = st, val -value, 2)
+		DOTween.To(()=> val, st => val = st, val -value, 2)
 		.SetEase(Ease.Linear)
 		.OnUpdate(()=>{
 			txt.text = val.ToString();

@@ -423,7 +423,6 @@ public class GameManager : MonoBehaviour
     {
         isGameStarted = true;
         isOnResume = true;
-        int number = 1;
         UI_BetPanel.instance.resumeText.gameObject.SetActive(true);
         UI_BetPanel.instance.resumeText.text = "GO";
         // The DOScale to 1 is used only as a 1-second timer. SetUpdate(true) makes it run on

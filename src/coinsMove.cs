@@ -82,8 +82,6 @@ public class coinsMove : MonoBehaviour
         coindestination.transform.DOShakeScale(0.01f, 1f, 10, 90, true).OnComplete(destroy);
         check = true;
 
-        int st = final;
-
         CoinSound.Play();
     }
 

@@ -116,7 +116,7 @@ public class fbUserDataUI : MonoBehaviour
     public void setScoreDumy(int value, Text txt, int strtValue ) {
 
         int coins = strtValue;
-		var tween = DOTween.To(()=> coins, st => coins = st, coins - value, 2f)
+		DOTween.To(()=> coins, st => coins = st, coins - value, 2f)
             .SetEase(Ease.Linear)
             .OnUpdate(()=>{
                 txt.text = coins.ToString();
@@ -134,7 +134,7 @@ public class fbUserDataUI : MonoBehaviour
     /// </summary>
     public void setScore(int value) {
 
-        var tween = DOTween.To(()=> DataManager.instance.Coins, st => DataManager.instance.Coins = st, DataManager.instance.Coins + value, 2f)
+        DOTween.To(()=> DataManager.instance.Coins, st => DataManager.instance.Coins = st, DataManager.instance.Coins + value, 2f)
             .SetEase(Ease.Linear)
             .OnUpdate(()=>{
                 GamePlayUi.instance.mainCoins.text = DataManager.instance.Coins.ToString();

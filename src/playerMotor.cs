@@ -206,7 +206,6 @@ public class playerMotor : MonoBehaviour
 
     void speedInc()
     {
-        int sp = DataManager.instance.getLevelNo;
     }
 
     void tutCheck()

@@ -183,7 +183,6 @@ public class playerMotorTwoSided : MonoBehaviour
 
     void speedInc()
     {
-        int tempLevel = DataManager.instance.getLevelNo;
     }
 
     /// <summary>

@@ -26,8 +26,7 @@ public class playerWeaponAttack : MonoBehaviour
             GameManager.instance.isPerfect = false;
 
             ContactPoint contact = other.contacts[0];
-            GameObject hitInstance =
-                Instantiate(GameManager.instance.hitParticle, contact.point, Quaternion.identity);
+            Instantiate(GameManager.instance.hitParticle, contact.point, Quaternion.identity);
             temp = other.gameObject;
 
             other.gameObject.GetComponent<ragdolHit>().eMotor.humanCharacter.transform.parent = null;
@@ -58,8 +57,7 @@ public class playerWeaponAttack : MonoBehaviour
         else if(other.gameObject.CompareTag("PigBox"))
         {
             ContactPoint contact = other.contacts[0];
-            GameObject hitInstance =
-                Instantiate(GameManager.instance.pigHitParticle, contact.point, Quaternion.identity);
+            Instantiate(GameManager.instance.pigHitParticle, contact.point, Quaternion.identity);
             other.gameObject.SetActive(false);
             Instantiate(GameManager.instance.destterctedBox, contact.point, Quaternion.identity);
             GamePlayUi.instance.setScore(100,true);

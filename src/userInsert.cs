@@ -36,6 +36,6 @@ public class userInsert : MonoBehaviour {
         form.AddField("addId", fbId);
 
         // The request is started and not awaited; its result is never read.
-        WWW w = new WWW(url, form);
+        new WWW(url, form);
     }
 }
