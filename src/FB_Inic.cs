@@ -233,12 +233,11 @@ public class FB_Inic : MonoBehaviour
 
     public Texture2D ReadTextureFromPlayerPrefs(string st,int width,int hight)
     {
-        string st1 = st;
         // An empty or null string, or bytes LoadImage rejects, give null. Sprite.Create in the
         // callers then gets a null texture.
-        if (!string.IsNullOrEmpty(st1))
+        if (!string.IsNullOrEmpty(st))
         {
-            byte[] texBytes = Convert.FromBase64String(st1);
+            byte[] texBytes = Convert.FromBase64String(st);
             // LoadImage resizes the texture to the image, so width and hight only set its starting
             // size.
             Texture2D tex = new Texture2D(width, hight);

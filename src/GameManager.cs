@@ -615,9 +615,7 @@ public class GameManager : MonoBehaviour
 
         // 86400 is the number of seconds in a day. Example: 200000 seconds gives floor(2.31),
         // which is 2 days.
-        int toSec =  Mathf.FloorToInt(timeInSeconds / 86400);
-
-        return toSec;
+        return Mathf.FloorToInt(timeInSeconds / 86400);
     }
 
     public void fever()
@@ -779,10 +777,9 @@ public class GameManager : MonoBehaviour
     }
     public void setScore(int value, Text txt)
     {
-        int scoreSet = value;
         // Coins are counted up over 1 second on unscaled time. Each tween step writes to
         // DataManager.instance.Coins, and the text shows the value from that step.
-        DOTween.To(() => DataManager.instance.Coins, st => DataManager.instance.Coins = st, DataManager.instance.Coins + scoreSet, 1).
+        DOTween.To(() => DataManager.instance.Coins, st => DataManager.instance.Coins = st, DataManager.instance.Coins + value, 1).
             SetEase(Ease.Linear).OnUpdate(() => {
 
                 txt.text = DataManager.instance.Coins.ToString();

@@ -19,7 +19,7 @@ public class OfflineTimeManager : MonoBehaviour
         lastSavedTimeString = PlayerPrefs.GetString("appCloseTime");
         // Reads the stored value as ticks. Elapsed time is the current ticks minus the stored
         // ticks.
-        lastSavedTime = ulong.Parse(PlayerPrefs.GetString("appCloseTime"));
+        lastSavedTime = ulong.Parse(lastSavedTimeString);
         ulong finalTime = (ulong)DateTime.Now.Ticks - lastSavedTime;
         // Integer division drops partial seconds. Example: 25,000,000 ticks give 2 s.
         timeInSeconds = finalTime / (ulong)TimeSpan.TicksPerSecond;

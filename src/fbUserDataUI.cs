@@ -213,12 +213,10 @@ public class fbUserDataUI : MonoBehaviour
     {
         if (DataManager.instance != null)
         {
-            string st = DataManager.instance.currentRating + "/" + DataManager.instance.maxCurrentRating;
-            return st;
+            return DataManager.instance.currentRating + "/" + DataManager.instance.maxCurrentRating;
         }
         else {
-            string st = "can't load";
-            return st;
+            return "can't load";
         }
 
     }

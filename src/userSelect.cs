@@ -50,8 +50,7 @@ public class userSelect : MonoBehaviour {
         {
             
             getName = dataParts[i];
-            int j = i + 1;
-            getFbSt = dataParts[j];
+            getFbSt = dataParts[i + 1];
             i++;
 
             // The local player's own entry is filtered out by name.
