@@ -53,7 +53,7 @@ public class HurdleSpawnManager : MonoBehaviour
         for (int i = 0; i < MaxHurdleToSpawn; i++)
         {
             // The int overload of Random.Range excludes its upper bound, so this yields 0 or 1.
-            count = Mathf.FloorToInt(Random.Range(0, 2));
+            count = Random.Range(0, 2);
 
             if (count == 1)
             {
@@ -140,7 +140,7 @@ public class HurdleSpawnManager : MonoBehaviour
         if (GameManager.instance.enemiesCount <= lvlMnager.instance.MaxEnenmies)
         {
             // As in Start, the int overload excludes its upper bound, so this yields 0 or 1.
-            count = Mathf.FloorToInt(Random.Range(0, 2));
+            count = Random.Range(0, 2);
 
             if (count == 1)
             {

@@ -53,12 +53,12 @@ public class UserPersonalInfo : MonoBehaviour
         if (DataManager.instance.gamesWon > 0)
         {
             // For example, 2 of 3 games gives 66.67, which is shown as "67%".
-            float wins = ((float)DataManager.instance.gamesWon / (float)DataManager.instance.totalGames) * 100;
+            float wins = ((float)DataManager.instance.gamesWon / DataManager.instance.totalGames) * 100;
             winRateTxt.text = wins.ToString("0") + "%";
         }
         else
         {
-            winRateTxt.text = (0).ToString() + "%";
+            winRateTxt.text = "0%";
         }
 
 

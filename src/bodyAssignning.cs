@@ -40,32 +40,32 @@ public class bodyAssignning : MonoBehaviour {
             {
                 // The int overload of Random.Range excludes the upper bound, so the index stays
                 // within the array; an empty array still throws.
-                int i = Mathf.FloorToInt(Random.Range(0, Env_1bodys.Length));
+                int i = Random.Range(0, Env_1bodys.Length);
                 Env_1bodys[i].SetActive(true);
             }
             else if (levelNo % 6 == 2)
             {
-                int i = Mathf.FloorToInt(Random.Range(0, Env_2bodys.Length));
+                int i = Random.Range(0, Env_2bodys.Length);
                 Env_2bodys[i].SetActive(true);
             }
             else if (levelNo % 6 == 3)
             {
-                int i = Mathf.FloorToInt(Random.Range(0, Env_3bodys.Length));
+                int i = Random.Range(0, Env_3bodys.Length);
                 Env_3bodys[i].SetActive(true);
             }
             else if (levelNo % 6 == 4)
             {
-                int i = Mathf.FloorToInt(Random.Range(0, Env_4bodys.Length));
+                int i = Random.Range(0, Env_4bodys.Length);
                 Env_4bodys[i].SetActive(true);
             }
             else if (levelNo % 6 == 5)
             {
-                int i = Mathf.FloorToInt(Random.Range(0, Env_5bodys.Length));
+                int i = Random.Range(0, Env_5bodys.Length);
                 Env_5bodys[i].SetActive(true);
             }
             else if (levelNo % 6 == 0)
             {
-                int i = Mathf.FloorToInt(Random.Range(0, Env_6bodys.Length));
+                int i = Random.Range(0, Env_6bodys.Length);
                 Env_6bodys[i].SetActive(true);
             }
 

@@ -77,7 +77,7 @@ public class oneSideHurdleSpawner : MonoBehaviour
         enemies = new GameObject[lvlMnager.instance.MaxEnenmies+2];
         // Integer Random.Range excludes the upper bound, so the pig appears after enemy 4 through
         // Max-1.
-        pigCounter = Mathf.FloorToInt(Random.Range(4,lvlMnager.instance.MaxEnenmies));
+        pigCounter = Random.Range(4,lvlMnager.instance.MaxEnenmies);
         // Never spawns more enemies up front than the level has.
         if(lvlMnager.instance.MaxEnenmies<MaxHurdleToSpawn)
         {

@@ -84,7 +84,7 @@ public class playerWeaponAttack : MonoBehaviour
                 UI_BetPanel.instance.perfectTxt.gameObject.GetComponent<Animation>().Play();
                 // The int overload of Random.Range excludes its maximum, so this gives 0 to 3, one
                 // word each.
-                var randomNumber = Mathf.FloorToInt(Random.Range(0, 4));
+                var randomNumber = Random.Range(0, 4);
                 string perfectString = "BRAVO";
                 if (randomNumber == 0)
                 {
@@ -137,7 +137,7 @@ public class playerWeaponAttack : MonoBehaviour
             {
                 GamePlayUi.instance.perfectTxt.gameObject.SetActive(true);
                 GamePlayUi.instance.perfectTxt.gameObject.GetComponent<Animation>().Play();
-                var randomNumber = Mathf.FloorToInt(Random.Range(0, 4));
+                var randomNumber = Random.Range(0, 4);
                 string perfectString = "BRAVO";
                 if (randomNumber == 0)
                 {
