@@ -20,22 +20,22 @@ public class moveImg : MonoBehaviour {
     float animTime = 4.0f;
 
     Image thisImg;
-    float transition;
-    float transition2;
-    bool flag;
-    bool flag1;
-    int num;
-    int num1;
+    float friendTransition;
+    float guestTransition;
+    bool friendPicked;
+    bool guestPicked;
+    int friendIndex;
+    int guestIndex;
 
     bool dataflag;
 
     void OnEnable()
     {
         dataflag = false;
-        transition = 0;
-        transition2 = 0;
-        flag = false;
-        flag1 = false;
+        friendTransition = 0;
+        guestTransition = 0;
+        friendPicked = false;
+        guestPicked = false;
     }
     // Use this for initialization
     void Start () {
@@ -54,54 +54,54 @@ public class moveImg : MonoBehaviour {
         if (FB_Inic.instance.fbOpponetsNames.Count == 0)
         {
 
-            if (transition2 < 1f)
+            if (guestTransition < 1f)
             {
                 // Reaches 1 after about 3 s of frame time.
-                transition2 += Time.deltaTime * 1f * 1f / 3f;
+                guestTransition += Time.deltaTime * 1f * 1f / 3f;
                 transform.Translate(0f, speed, 0f);
                 // On passing endPos the picture wraps back and a new random index is drawn; the
                 // last draw is the chosen opponent.
                 if (button.position.y > endPos.position.y)
                 {
                     transform.position = new Vector3(startingPosition.x, startingPosition.y, startingPosition.z);
-                    num1 = UnityEngine.Random.Range(0, FB_Inic.instance.fbGuestNames.Count);
+                    guestIndex = UnityEngine.Random.Range(0, FB_Inic.instance.fbGuestNames.Count);
 
                 }
             }
-            else if (!flag1)
+            else if (!guestPicked)
             {
                 transform.position = strtPos.position;
-                selectGuest(num1);
-                // Flag makes the selection and the match-found step run once per enable; OnEnable
-                // resets it.
-                flag1 = true;
+                selectGuest(guestIndex);
+                // guestPicked makes the selection and the match-found step run once per enable;
+                // OnEnable resets it.
+                guestPicked = true;
                 fbUserDataUI.instance.afterMatchingDone();
             }
             return;
         }
 
-        if (transition < 1f)
+        if (friendTransition < 1f)
         {
             // Friend roll lasts animTime, 4 s.
-            transition += Time.deltaTime * 1f * 1f / animTime;
+            friendTransition += Time.deltaTime * 1f * 1f / animTime;
             transform.Translate(0f, speed, 0f);
             if (button.position.y > endPos.position.y)
             {
 
                 transform.position = new Vector3(startingPosition.x, startingPosition.y, startingPosition.z);
-                num = UnityEngine.Random.Range(0, FB_Inic.instance.fbOpponetsPicsSprites.Count);
+                friendIndex = UnityEngine.Random.Range(0, FB_Inic.instance.fbOpponetsPicsSprites.Count);
                 // Picture index is used for names and picture strings in selectUser, so those
                 // lists must line up.
-                thisImg.sprite = FB_Inic.instance.fbOpponetsPicsSprites[num];
+                thisImg.sprite = FB_Inic.instance.fbOpponetsPicsSprites[friendIndex];
 
             }
         }
-        else if (!flag)
+        else if (!friendPicked)
         {
 
             transform.position = strtPos.position;
-            selectUser(num);
-            flag = true;
+            selectUser(friendIndex);
+            friendPicked = true;
             fbUserDataUI.instance.afterMatchingDone();
         }
 
