@@ -14,19 +14,19 @@ public class HurdleSpawnManager : MonoBehaviour
     GameObject current, next;
     public static HurdleSpawnManager instance;
     /// <summary>
-    /// Reused as a random side flag: 1 means right, anything else left.
+    /// Random side: 1 means right, anything else left.
     /// </summary>
-    int count;
+    int side;
     [HideInInspector]
     public GameObject rightEnemies, leftEnemies, finishPoint;
-    GameObject tem;
-    int i;
+    GameObject enemyPrefab;
+    int lane;
     Vector3 spawnPoint;
 
     private void Awake()
     {
         instance = this;
-        count = 1;
+        side = 1;
     }
     /// <summary>
     /// Distance Between the Enemies
@@ -53,9 +53,9 @@ public class HurdleSpawnManager : MonoBehaviour
         for (int i = 0; i < MaxHurdleToSpawn; i++)
         {
             // The int overload of Random.Range excludes its upper bound, so this yields 0 or 1.
-            count = Random.Range(0, 2);
+            side = Random.Range(0, 2);
 
-            if (count == 1)
+            if (side == 1)
             {
                 // This the first Enemy That needs to be checked
                 if (GameManager.instance.enemiesCount == 0)
@@ -140,12 +140,12 @@ public class HurdleSpawnManager : MonoBehaviour
         if (GameManager.instance.enemiesCount <= lvlMnager.instance.MaxEnenmies)
         {
             // As in Start, the int overload excludes its upper bound, so this yields 0 or 1.
-            count = Random.Range(0, 2);
+            side = Random.Range(0, 2);
 
-            if (count == 1)
+            if (side == 1)
             {
-                tem = rightEnemies;
-                i = 1;
+                enemyPrefab = rightEnemies;
+                lane = 1;
                 //ENemy Function Enabled
                 current.GetComponent<EnemyMotorTwoSided>().isNextRight = true;
 
@@ -153,8 +153,8 @@ public class HurdleSpawnManager : MonoBehaviour
             }
             else
             {
-                i = 0;
-                tem = leftEnemies;
+                lane = 0;
+                enemyPrefab = leftEnemies;
                 current.GetComponent<EnemyMotorTwoSided>().isNextRight = false;
 
             }
@@ -163,7 +163,7 @@ public class HurdleSpawnManager : MonoBehaviour
             if (GameManager.instance.enemiesCount < lvlMnager.instance.MaxEnenmies)
             {
                 //Enemies are Spawned here
-                current = Instantiate(tem);
+                current = Instantiate(enemyPrefab);
                 spawnPoint = new Vector3(current.transform.position.x, spawnPoint.y, spawnPoint.z);
                 current.transform.position = spawnPoint;
             }
@@ -177,7 +177,7 @@ public class HurdleSpawnManager : MonoBehaviour
             GameManager.instance.enemiesCount++;
             Debug.Log(GameManager.instance.enemiesCount);
             // Advances the spawn point for the next call, using the lane chosen above.
-            spawnPoint = new Vector3(X_Positions[i].transform.position.x, -1.1f, spawnPoint.z + HurdleDistance);
+            spawnPoint = new Vector3(X_Positions[lane].transform.position.x, -1.1f, spawnPoint.z + HurdleDistance);
         }
     }
 
