@@ -15,7 +15,7 @@ public class EnemyMotor : MonoBehaviour {
     public GameObject lanceInsPoint_Right;
     public GameObject humanCharacter;
 
-    internal EnemyMotor eMotor;
+    internal EnemyMotor nextEnemy;
     internal bool isEnemyDead = false;
     internal Animator eAnimator;
 
@@ -71,42 +71,42 @@ public class EnemyMotor : MonoBehaviour {
     {
         // Attack distance grows with the player's speed, e.g. speed 45 gives 70 and anything above
         // 85 gives 100.
-        float f = GameManager.instance.Player.GetComponent<playerMotor>().Speed;
+        float playerSpeed = GameManager.instance.Player.GetComponent<playerMotor>().Speed;
 
-        if (f < 20)
+        if (playerSpeed < 20)
         {
 
             distToAttack = 50;
         }
-        else if (f>=20 && f<30)
+        else if (playerSpeed>=20 && playerSpeed<30)
         {
             distToAttack = 60;
         }
-        else if (f >= 30 && f < 40)
+        else if (playerSpeed >= 30 && playerSpeed < 40)
         {
             distToAttack = 65;
         }
-        else if (f >= 40 && f < 50)
+        else if (playerSpeed >= 40 && playerSpeed < 50)
         {
             distToAttack = 70;
         }
-        else if (f >= 50 && f < 60)
+        else if (playerSpeed >= 50 && playerSpeed < 60)
         {
             distToAttack = 75;
         }
-        else if (f >= 60 && f < 70)
+        else if (playerSpeed >= 60 && playerSpeed < 70)
         {
             distToAttack = 80;
         }
-         else if (f >= 70 && f < 80)
+         else if (playerSpeed >= 70 && playerSpeed < 80)
         {
             distToAttack = 85;
         }
-        else if (f >= 80 && f <= 85)
+        else if (playerSpeed >= 80 && playerSpeed <= 85)
         {
             distToAttack = 90;
         }
-        else if(f > 85)
+        else if(playerSpeed > 85)
         {
             distToAttack = 100;
         }
@@ -268,8 +268,8 @@ public class EnemyMotor : MonoBehaviour {
             {
                 player.GetComponent<playerMotor>().Speed = Speed * 1.5f;
             }
-            else if (eMotor != null)
-                GameManager.instance.currentEnemy = eMotor;
+            else if (nextEnemy != null)
+                GameManager.instance.currentEnemy = nextEnemy;
 
             // to check if all eneimies are done   --- fever
             if (GameManager.instance.deadNpcCount == lvlMnager.instance.MaxEnenmies && isFevered)

@@ -100,15 +100,15 @@ public class oneSideHurdleSpawner : MonoBehaviour
             GameManager.instance.enemiesCount++;
             enemies[GameManager.instance.enemiesCount - 1] = current;
             current.transform.position = spawnPoint;
-            // Builds a chain in which each EnemyMotor's eMotor points to the next enemy, starting
-            // from currentEnemy.
+            // Builds the chain of enemies through each EnemyMotor's nextEnemy, starting from
+            // currentEnemy.
             if (GameManager.instance.enemiesCount == 1)
             {
                 GameManager.instance.currentEnemy = current.GetComponent<EnemyMotor>();
             }
             else
             {
-                prev.GetComponent<EnemyMotor>().eMotor = current.GetComponent<EnemyMotor>();
+                prev.GetComponent<EnemyMotor>().nextEnemy = current.GetComponent<EnemyMotor>();
             }
 
             
@@ -194,7 +194,7 @@ public class oneSideHurdleSpawner : MonoBehaviour
                     GameManager.instance.enemiesCount++;
                     enemies[GameManager.instance.enemiesCount - 1] = current;
                     current.transform.position = spawnPoint;
-                    prev.GetComponent<EnemyMotor>().eMotor = current.GetComponent<EnemyMotor>();
+                    prev.GetComponent<EnemyMotor>().nextEnemy = current.GetComponent<EnemyMotor>();
                 }
                 else if (GameManager.instance.enemiesCount == lvlMnager.instance.MaxEnenmies && !finishFlag)
                 {
