@@ -573,11 +573,11 @@ public class GameManager : MonoBehaviour
         playerMotor.lanceInsPoint_Right.transform.localRotation = playerMotor.lanceIniRot;
         Player.transform.position = playerPosRew;
 
-        Vector3 player = Player.transform.position;
+        Vector3 playerPos = Player.transform.position;
 
         // The player is placed 120 units behind the saved position, which gives space before the
         // nearest enemy after a revive.
-        Player.transform.position = new Vector3(player.x, player.y, player.z - 120);
+        Player.transform.position = new Vector3(playerPos.x, playerPos.y, playerPos.z - 120);
         mainCam.GetComponent<EZCameraShake.CameraShaker>().posAddShake = Vector3.zero;
         mainCam.transform.localPosition = Vector3.zero;
         GamePlayUi.instance.gameOverScreen.SetActive(false);
@@ -599,8 +599,8 @@ public class GameManager : MonoBehaviour
     public void characterSelected(int id)
     {
 
-        int num = playerCharacter.GetComponent<characterModelSelection>().characters.Length;
-        for (int i = 0; i < num; i++)
+        int count = playerCharacter.GetComponent<characterModelSelection>().characters.Length;
+        for (int i = 0; i < count; i++)
         {
             playerCharacter.GetComponent<characterModelSelection>().characters[i].SetActive(false);
         }

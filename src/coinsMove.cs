@@ -54,11 +54,11 @@ public class coinsMove : MonoBehaviour
     {
 
         float x = GetComponent<Transform>().position.x;
-        float z = GetComponent<Transform>().position.y;
+        float y = GetComponent<Transform>().position.y;
 
 
         // The computed value is never used by the path below.
-        randomDirection = new Vector3(Random.Range(x - radius, x + radius), Random.Range(z - radius, z + radius));
+        randomDirection = new Vector3(Random.Range(x - radius, x + radius), Random.Range(y - radius, y + radius));
 
         path[0] = position.position;
         path[1] = destination.transform.position;

@@ -31,11 +31,11 @@ public class userSelect : MonoBehaviour {
     IEnumerator onDataReceived()
     {
         // The stored Facebook id must parse as a long, or this throws before any request is sent.
-        long no1 = long.Parse(DataManager.instance.getUserFbID);
+        long id = long.Parse(DataManager.instance.getUserFbID);
         WWWForm form = new WWWForm();
         form.AddField("addName", "username");
         form.AddField("addFb", "fbProfile");
-        form.AddField("addId", no1.ToString());
+        form.AddField("addId", id.ToString());
 
         isLoading = true;
         WWW userData = new WWW(url, form);
