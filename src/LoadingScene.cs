@@ -17,16 +17,16 @@ public class LoadingScene : MonoBehaviour {
 
 	private float n;
 	private int value;
-	bool allow1;
-	bool allow2;
+	bool fillDone;
+	bool loadDone;
 
 
 	void Start(){
 
 		PlayerPrefs.SetInt ("BetScene", 0);	
 		Time.timeScale = 1;
-		allow1 = false;
-		allow2 = false;
+		fillDone = false;
+		loadDone = false;
 		Time.timeScale = 1f;
 		// Zero-length tween defers starting the load to DOTween's completion callback.
 		fill.DOFillAmount (0f,0f).OnComplete (()=>{
@@ -38,16 +38,16 @@ public class LoadingScene : MonoBehaviour {
 			_Loading ();
 		});
 
-		fill.DOFillAmount (1, 9f).SetEase(Ease.Linear).OnComplete(()=>{allow1 = true;});
+		fill.DOFillAmount (1, 9f).SetEase(Ease.Linear).OnComplete(()=>{fillDone = true;});
 	}
 
 	void FixedUpdate () {
 
 		// Flags reset first so activation is scheduled once.
-		if (allow1 && allow2) {
+		if (fillDone && loadDone) {
 			
-			allow1 = false;
-			allow2 =	false;
+			fillDone = false;
+			loadDone =	false;
 			Invoke ("activation", 0.2f);
 		}
 	}
@@ -66,7 +66,7 @@ public class LoadingScene : MonoBehaviour {
 		if (async.progress >= 0.9f) {
 			
 			Image.DOFillAmount (1,0).OnComplete (()=>{
-				allow2 = true;
+				loadDone = true;
 			}).WaitForCompletion ();
 
 		} else {
