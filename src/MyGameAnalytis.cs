@@ -35,18 +35,18 @@ public class MyGameAnalytis : MonoBehaviour
     {
         // The best score goes into the event name, so each distinct value appears as its own
         // progression entry.
-        int s = DataManager.instance.getHighScore;
-        int v = DataManager.instance.getLevelNo;
-        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "Level Completed " + v);
-        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "Best Score " + s);
+        int bestScore = DataManager.instance.getHighScore;
+        int level = DataManager.instance.getLevelNo;
+        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "Level Completed " + level);
+        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "Best Score " + bestScore);
     }
 
     public void failLevel()
     {
-        int v = DataManager.instance.getLevelNo;
+        int level = DataManager.instance.getLevelNo;
         // Failures are sent with Complete status; only the "Level Failed" name tells them apart
         // from completions.
-        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "Level Failed " + v);
+        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "Level Failed " + level);
     }
 
 }
