@@ -31,7 +31,6 @@ public class playerWeaponAttack : MonoBehaviour
 
             other.gameObject.GetComponent<ragdolHit>().eMotor.humanCharacter.transform.parent = null;
           other.gameObject.GetComponent<ragdolHit>().eMotor.eAnimator.enabled = false;
-            Vector3 hitdir = other.contacts[0].point - other.gameObject.transform.position;
             Rigidbody[] tempRigidBodys = other.gameObject.GetComponentInParent<bodyAssignning>().rigidBodys;
             Rigidbody parentRigidBody = other.gameObject.GetComponent<Rigidbody>();
             // Every rigidbody in the body is made physical before the impulse, otherwise the
